@@ -1,0 +1,168 @@
+using UnityEngine;
+
+
+using UnityEngine.UI;
+
+public class BirdImageKijibato : BirdImageBase
+{
+
+	[SerializeField]
+	protected Image headImage;
+
+	[SerializeField]
+	protected int headImageIndex;
+
+
+	[SerializeField]
+	protected Image tailImage;
+
+	[SerializeField]
+	protected int tailImageIndex;
+
+
+	[SerializeField]
+	protected Image leg1Image;
+
+	[SerializeField]
+	protected int leg1ImageIndex;
+
+	[SerializeField]
+	protected Vector2 defaultLeg1Position;
+
+	[SerializeField]
+	protected Vector2 flyingLeg1Position;
+
+
+	[SerializeField]
+	protected Image leg2Image;
+
+	[SerializeField]
+	protected int leg2ImageIndex;
+
+	[SerializeField]
+	protected Vector2 defaultLeg2Position;
+
+	[SerializeField]
+	protected Vector2 flyingLeg2Position;
+
+
+	[SerializeField]
+	protected float flyingLegRotation;
+
+
+	public override void Initialize(string partsImageDir, int imageSize)
+	{
+		base.Initialize(partsImageDir, imageSize);
+
+		SetPartsImageSprite(leg1Image, 11);
+		SetPartsImageSprite(leg2Image, 12);
+		SetPartsImageSprite(tailImage, 21);
+		SetPartsImageSprite(headImage, 31);
+	}
+
+	public override void ResetDisplay()
+	{
+		base.ResetDisplay();
+
+		leg1Image.gameObject.SetActive(true);
+		leg2Image.gameObject.SetActive(true);
+		tailImage.gameObject.SetActive(true);
+		headImage.gameObject.SetActive(true);
+
+		leg1Image.transform.rotation = Quaternion.Euler(0, 0, 0);
+		leg2Image.transform.rotation = Quaternion.Euler(0, 0, 0);
+		tailImage.transform.rotation = Quaternion.Euler(0, 0, 0);
+		headImage.transform.rotation = Quaternion.Euler(0, 0, 0);
+
+		headImage.transform.localPosition = new Vector2(-1f * 35f, 0);
+	}
+
+	public override void UpdateColor(Color color)
+	{
+		base.UpdateColor(color);
+
+		leg1Image.color = color;
+		leg2Image.color = color;
+		tailImage.color = color;
+		headImage.color = color;
+	}
+
+	public override void UpdateDefaultPosition()
+	{
+		leg1Image.transform.localPosition = defaultLeg1Position;
+		leg2Image.transform.localPosition = defaultLeg2Position;
+	}
+
+	public override void UpdateFlyingPosition()
+	{
+		leg1Image.transform.localPosition = flyingLeg1Position;
+		leg2Image.transform.localPosition = flyingLeg2Position;
+	}
+
+	protected override void UpdateStandingAnimationInner(float time)
+	{
+		float height = 5f * defaultScale;
+
+		float posY = -height/2f + AnimationUtil.GetPingPongValue(time, 0.7f, height);
+		bodyImage.transform.localPosition = new Vector2(bodyImage.transform.localPosition.x, posY);
+	}
+
+
+	protected override void UpdateWalkingAnimationInner(float time)
+	{
+		float height = 5f * defaultScale;
+
+		float posY = -height/2f + AnimationUtil.GetPingPongValue(time, 0.7f, height);
+		bodyImage.transform.localPosition = new Vector2(bodyImage.transform.localPosition.x, posY);
+
+		float m = time % 0.7f;
+
+		if (m <= 0.25f)
+		{
+			float width = 4f * defaultScale;
+			float height2 = 2f * defaultScale;
+
+			float posX = AnimationUtil.GetPingPongValue(m, 0.25f, width);
+			float posY2 = AnimationUtil.GetPingPongValue(m, 0.25f, height2);
+
+			headImage.transform.localPosition = new Vector2(-1f * 35f - posX, -posY2);
+		}
+		else
+		{
+			headImage.transform.localPosition = new Vector2(-1f * 35f, 0);
+		}
+
+		float rotateRad = 5f;
+		float rotate = AnimationUtil.GetPingPongValue(time, 0.7f, rotateRad);
+		float angle = GetRotateValue(rotate);
+		bodyImage.transform.rotation = Quaternion.Euler(0, 0, angle);
+	}
+
+
+	protected override void UpdateBathAnimationInner(float time)
+	{
+		base.UpdateBathAnimationInner(time);
+
+		leg1Image.gameObject.SetActive(false);
+		leg2Image.gameObject.SetActive(false);
+	}
+
+
+	protected override void UpdateDiveAnimationInner(float time, bool isStart)
+	{
+		base.UpdateDiveAnimationInner(time, isStart);
+
+		leg1Image.gameObject.SetActive(false);
+		leg2Image.gameObject.SetActive(false);
+	}
+
+
+	protected override void UpdateFlyAnimationInner(float time)
+	{
+		base.UpdateFlyAnimationInner(time);
+
+		float legRotation = GetRotateValue(flyingLegRotation);
+		leg1Image.transform.rotation = Quaternion.Euler(0, 0, legRotation);
+		leg2Image.transform.rotation = Quaternion.Euler(0, 0, legRotation);
+	}
+}

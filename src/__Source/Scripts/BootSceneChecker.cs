@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class BootSceneChecker : MonoBehaviour
+{
+	void Awake()
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UnDestroyObject : MonoBehaviour
+{
+	void Awake()
+	{
+		GameObject.DontDestroyOnLoad( this );
+	}
+}
