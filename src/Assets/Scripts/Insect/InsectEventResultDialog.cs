@@ -328,7 +328,7 @@ public class InsectEventResultDialog : Dialog {
       {
         if (onFinishTutorial != null)
         {
-          onFinishTutorial((int)FunctionTutorialController.TYPE.INSECT_DEAD);
+          onFinishTutorial((int)GameDef.FUNCTION_TUTORIAL_ID.INSECT_DEAD);
         }
       });
     }

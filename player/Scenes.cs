@@ -1,0 +1,56 @@
+// The scene files' part: the persistent CommonObjects and the objects of each scene, with what
+// the scenes hold beyond the scripts (the start button's label, what starts hidden).
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Player
+{
+    public static class Scenes
+    {
+        /// <summary>The intro scene's name; nothing in the scripts names it.</summary>
+        public const string Introduction = "Introduction";
+
+        public static void BuildCommonObjects()
+        {
+            GameObject root = EngineLoop.CreateSceneObject("CommonObjects", null, typeof(UnDestroyObject));
+            foreach (Type type in new[] { typeof(SceneManager), typeof(SoundManager), typeof(GlobalGameData), typeof(GameDataManager),
+                typeof(IAPManager), typeof(NetworkManager), typeof(CommonColider) })
+            {
+                EngineLoop.CreateSceneObject(type.Name, root.transform, type);
+            }
+            GameObject.Find("CommonObjects/SceneManager/fadeObject").GetComponent<Image>().color = new Color(0f, 0f, 0f, 0f);
+            Hide("CommonObjects/SceneManager/fadeObject");
+            Hide("CommonObjects/SceneManager/loadingIconObj");
+            Hide("CommonObjects/SceneManager/loadingTextObj");
+            Hide("CommonObjects/CommonColider/coliderObj");
+        }
+
+        /// <summary>Builds the named scene; EngineLoop calls it on each scene load.</summary>
+        public static void Build(string scene)
+        {
+            if (scene == GameDef.SCENE_NAME.Game.ToString())
+            {
+                EngineLoop.CreateSceneObject("GameRoot", null, typeof(GameRoot));
+                Hide("GameRoot/gameUi/adMobBannerView/bannerObj");
+                Hide("GameRoot/gameUi/feedArrowImageGroupObj");
+                Hide("GameRoot/gameField/gameTreasure");
+                return;
+            }
+            EngineLoop.CreateSceneObject("IntroductionRoot", null, typeof(IntroductionRoot));
+            GameObject.Find("IntroductionRoot/startButtonText").GetComponent<TextMeshProUGUI>().text = StringDef.GetString(StringDef.TextId.TEXT_START);
+        }
+
+        static void Hide(string path)
+        {
+            GameObject obj = GameObject.Find(path);
+            if (obj != null) { obj.SetActive(false); }
+        }
+
+        /// <summary>The first scene: the intro when no user token is saved, else "Game".</summary>
+        public static string FirstScene()
+        {
+            return string.IsNullOrEmpty(UserPrefsManager.GetUserToken()) ? Introduction : GameDef.SCENE_NAME.Game.ToString();
+        }
+    }
+}

@@ -1,0 +1,5 @@
+public class NetworkHost
+{
+	public string appHost;
+	public string imageHost;
+}
