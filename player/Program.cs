@@ -74,6 +74,7 @@ namespace Player
                     case "screen": Console.Write(EngineLoop.Describe()); break;
                     case "pause":
                         EngineLoop.Pause(true);
+                        Thread.Sleep(TimeSpan.FromSeconds(double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture)));
                         EngineLoop.Pause(false);
                         break;
                     default: Console.WriteLine("unknown command: " + parts[0]); break;

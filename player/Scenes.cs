@@ -32,9 +32,10 @@ namespace Player
             if (scene == GameDef.SCENE_NAME.Game.ToString())
             {
                 EngineLoop.CreateSceneObject("GameRoot", null, typeof(GameRoot));
-                Hide("GameRoot/gameUi/adMobBannerView/bannerObj");
-                Hide("GameRoot/gameUi/feedArrowImageGroupObj");
-                Hide("GameRoot/gameField/gameTreasure");
+                foreach (string hidden in new[] { "bannerObj", "feedArrowImageGroupObj", "presentButton", "presentNoticeImage", "gameTreasure" })
+                {
+                    Hide(hidden);
+                }
                 return;
             }
             EngineLoop.CreateSceneObject("IntroductionRoot", null, typeof(IntroductionRoot));

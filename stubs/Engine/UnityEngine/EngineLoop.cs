@@ -68,7 +68,7 @@ namespace UnityEngine
             roots.Remove(go);
         }
 
-        static IEnumerable<GameObject> Descendants(GameObject go)
+        internal static IEnumerable<GameObject> Descendants(GameObject go)
         {
             yield return go;
             foreach (Transform child in go.transform.children.ToList())
@@ -404,7 +404,7 @@ namespace UnityEngine
             Type type;
             if (!gameTypes.TryGetValue(name, out type))
             {
-                type = AppDomain.CurrentDomain.GetAssemblies()
+                type = System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(EngineLoop).Assembly).Assemblies
                     .Where(a => a != typeof(EngineLoop).Assembly)
                     .Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
                 gameTypes[name] = type;

@@ -151,8 +151,13 @@ namespace UnityEngine
             return default(T);
         }
 
+        // A path ("A/B") is followed from a root; a plain name is looked for everywhere, as in Unity.
         public static GameObject Find(string path)
         {
+            if (!path.Contains("/"))
+            {
+                return EngineLoop.Roots.SelectMany(EngineLoop.Descendants).FirstOrDefault(g => g.name == path && g.activeInHierarchy);
+            }
             string[] parts = path.Split('/');
             GameObject current = EngineLoop.Roots.FirstOrDefault(r => r.name == parts[0] && r.activeInHierarchy);
             for (int i = 1; i < parts.Length && current != null; i++)
