@@ -44,6 +44,7 @@ namespace Player
             EngineLoop.PrefsPath = prefs;
             EngineLoop.Seed(seed);
             EngineLoop.SceneBuilder = Scenes.Build;
+            EngineLoop.Built = Scenes.HideWhatStartsHidden;
 
             Scenes.BuildCommonObjects();
             EngineLoop.LoadSceneNow(Scenes.FirstScene());

@@ -11,6 +11,23 @@ namespace Player
         /// <summary>The intro scene's name; nothing in the scripts names it.</summary>
         public const string Introduction = "Introduction";
 
+        // What the scene and prefab files hold hidden until the scripts show it.
+        static readonly HashSet<string> StartsHidden = new HashSet<string>
+        {
+            "fadeObject", "loadingIconObj", "loadingTextObj", "coliderObj", "bannerObj", "presentButton", "presentNoticeImage", "gameTreasure",
+            "feedArrowImageGroupObj", "guideArrowImageGroupObj", "releaseGuideArrowImageGroupObj", "breedGuideArrowImageGroupObj",
+            "setTabGuideArrowImageGroupObj", "shopTabGuideArrowImageGroupObj",
+        };
+
+        /// <summary>Set as EngineLoop.Built: hides what starts hidden.</summary>
+        public static void HideWhatStartsHidden(GameObject built)
+        {
+            foreach (GameObject obj in EngineLoop.Descendants(built).Where(o => StartsHidden.Contains(o.name)).ToList())
+            {
+                obj.SetActive(false);
+            }
+        }
+
         public static void BuildCommonObjects()
         {
             GameObject root = EngineLoop.CreateSceneObject("CommonObjects", null, typeof(UnDestroyObject));
@@ -19,11 +36,7 @@ namespace Player
             {
                 EngineLoop.CreateSceneObject(type.Name, root.transform, type);
             }
-            GameObject.Find("CommonObjects/SceneManager/fadeObject").GetComponent<Image>().color = new Color(0f, 0f, 0f, 0f);
-            Hide("CommonObjects/SceneManager/fadeObject");
-            Hide("CommonObjects/SceneManager/loadingIconObj");
-            Hide("CommonObjects/SceneManager/loadingTextObj");
-            Hide("CommonObjects/CommonColider/coliderObj");
+            EngineLoop.Descendants(root).First(o => o.name == "fadeObject").GetComponent<Image>().color = new Color(0f, 0f, 0f, 0f);
         }
 
         /// <summary>Builds the named scene; EngineLoop calls it on each scene load.</summary>
@@ -32,20 +45,10 @@ namespace Player
             if (scene == GameDef.SCENE_NAME.Game.ToString())
             {
                 EngineLoop.CreateSceneObject("GameRoot", null, typeof(GameRoot));
-                foreach (string hidden in new[] { "bannerObj", "feedArrowImageGroupObj", "presentButton", "presentNoticeImage", "gameTreasure" })
-                {
-                    Hide(hidden);
-                }
                 return;
             }
             EngineLoop.CreateSceneObject("IntroductionRoot", null, typeof(IntroductionRoot));
             GameObject.Find("IntroductionRoot/startButtonText").GetComponent<TextMeshProUGUI>().text = StringDef.GetString(StringDef.TextId.TEXT_START);
-        }
-
-        static void Hide(string path)
-        {
-            GameObject obj = GameObject.Find(path);
-            if (obj != null) { obj.SetActive(false); }
         }
 
         /// <summary>The first scene: the intro when no user token is saved, else "Game".</summary>

@@ -182,7 +182,7 @@ public class GameUI : MonoBehaviour
 
 		dialog.onOk = () =>
 		{
-			insectLarvaListDialog = null;
+			insectReleaseDialog = null;
 
 			// ヘッダー表示
 			Singleton<GameDataManager>.I.ShowHeader();

@@ -42,6 +42,9 @@ namespace UnityEngine
         /// <summary>Builds the named scene's objects; set by the host.</summary>
         public static Action<string> SceneBuilder;
 
+        /// <summary>Called with each scene object or prefab copy once it is wired, before its Awake; set by the host.</summary>
+        public static Action<GameObject> Built;
+
         public static string CurrentScene { get; private set; }
 
         internal static IEnumerable<GameObject> Roots { get { return roots.ToList(); } }
@@ -68,7 +71,8 @@ namespace UnityEngine
             roots.Remove(go);
         }
 
-        internal static IEnumerable<GameObject> Descendants(GameObject go)
+        /// <summary>The object and all below it.</summary>
+        public static IEnumerable<GameObject> Descendants(GameObject go)
         {
             yield return go;
             foreach (Transform child in go.transform.children.ToList())
@@ -432,6 +436,7 @@ namespace UnityEngine
             go.takesFirstAskedComponent = componentTypes.Length == 0;
             List<Component> added = componentTypes.Select(t => go.AddComponent(t)).ToList();
             foreach (Component c in added) { Wire(c, go.transform.Root().gameObject); }
+            Built?.Invoke(go);
             building--;
             if (building == 0 && go.activeInHierarchy) { Activate(go); }
             return go;
@@ -523,6 +528,7 @@ namespace UnityEngine
                 if (c.GetType().Assembly != typeof(EngineLoop).Assembly) { parts.Add("[" + c.GetType().Name + "]"); }
                 string text = (c as UI.Text)?.text ?? (c as TMPro.TextMeshProUGUI)?.text ?? (c as UI.InputField)?.text ?? (c as TMPro.TMP_InputField)?.text;
                 if (!string.IsNullOrEmpty(text)) { parts.Add("\"" + text.Replace("\n", "\\n") + "\""); }
+                if (c is UI.Selectable s && !s.interactable) { parts.Add("(disabled)"); }
                 Sprite sprite = (c as UI.Image)?.sprite;
                 if (sprite != null) { parts.Add("<" + sprite.name + ">"); }
             }
