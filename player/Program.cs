@@ -44,7 +44,7 @@ namespace Player
             EngineLoop.PrefsPath = prefs;
             EngineLoop.Seed(seed);
             EngineLoop.SceneBuilder = Scenes.Build;
-            EngineLoop.Built = Scenes.HideWhatStartsHidden;
+            EngineLoop.Built = Scenes.Lay;
 
             Scenes.BuildCommonObjects();
             EngineLoop.LoadSceneNow(Scenes.FirstScene());

@@ -19,10 +19,21 @@ namespace Player
             "setTabGuideArrowImageGroupObj", "shopTabGuideArrowImageGroupObj",
         };
 
-        /// <summary>Set as EngineLoop.Built: hides what starts hidden.</summary>
-        public static void HideWhatStartsHidden(GameObject built)
+        // What the scene and prefab files hold inside another object: child -> parent.
+        static readonly Dictionary<string, string> HeldInside = new Dictionary<string, string>
         {
-            foreach (GameObject obj in EngineLoop.Descendants(built).Where(o => StartsHidden.Contains(o.name)).ToList())
+            { "setListContentObj", "setListGroup" }, { "shopListContentObj", "shopListGroup" },
+        };
+
+        /// <summary>Set as EngineLoop.Built: lays out what the files hold inside another object, and hides what starts hidden.</summary>
+        public static void Lay(GameObject built)
+        {
+            List<GameObject> objects = EngineLoop.Descendants(built).ToList();
+            foreach (GameObject obj in objects.Where(o => HeldInside.ContainsKey(o.name)))
+            {
+                obj.transform.SetParent(objects.First(o => o.name == HeldInside[obj.name]).transform, false);
+            }
+            foreach (GameObject obj in objects.Where(o => StartsHidden.Contains(o.name)))
             {
                 obj.SetActive(false);
             }

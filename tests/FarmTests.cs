@@ -26,7 +26,7 @@ namespace Tests
             Assert.Contains("insectNameText \"カブトムシ\"", output);
             Assert.Contains("growthLevelText \"2 / 5\"", output);
             Assert.Contains("heartText \"12\"", output);
-            Assert.Matches("sizeText \"30\\.\\d{4}mm\"", output);
+            Assert.Matches("sizeText \"43\\.3\\d{3}mm\"", output);
             Assert.Contains("feedImage <Textures/Feed/101>", output);
             Assert.Contains("GameFieldBgFarm [GameFieldBgFarm]", output);
             Assert.Contains("InsectImageLarva [InsectImageLarva]", output);

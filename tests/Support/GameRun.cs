@@ -19,10 +19,18 @@ namespace Tests.Support
         public string DataDir { get { return Path.Combine(Dir, "data"); } }
         public string PrefsFile { get { return Path.Combine(Dir, "prefs.json"); } }
         public bool AnswerPaid;
+        public string PendingPurchase;
 
         public GameRun()
         {
             CopyDirectory(Path.Combine(BaseDir, "data"), DataDir);
+            // The farm's feed was set ten minutes ago, whenever the test runs.
+            long tenMinutesAgo = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 600;
+            Edit("games/allInfo", content =>
+            {
+                content["userFarmStatus"]["feedTime"] = tenMinutesAgo;
+                content["userFarmInsect"]["feedStartTime"] = tenMinutesAgo;
+            });
         }
 
         /// <summary>Replaces (or adds) the reply of one endpoint, e.g. "games/allInfo", with the content given.</summary>
@@ -76,11 +84,9 @@ namespace Tests.Support
                 {
                     Console.SetOut(synchronizedOutput);
                     Assembly player = context.LoadFromAssemblyPath(Path.Combine(BaseDir, "Player.dll"));
-                    if (AnswerPaid)
-                    {
-                        context.LoadFromAssemblyName(new AssemblyName("UnityEngine"))
-                            .GetType("UnityEngine.Purchasing.UnityPurchasing").GetMethod("AnswerPaidForTest").Invoke(null, new object[] { true });
-                    }
+                    Type store = context.LoadFromAssemblyName(new AssemblyName("UnityEngine")).GetType("UnityEngine.Purchasing.UnityPurchasing");
+                    store.GetMethod("AnswerPaidForTest").Invoke(null, new object[] { AnswerPaid });
+                    store.GetMethod("PendingPurchaseForTest").Invoke(null, new object[] { PendingPurchase });
                     string[] args = { "--server", server.Address, "--prefs", PrefsFile, "--log" };
                     player.GetType("Player.Program").GetMethod("Run").Invoke(null, new object[] { args, new StringReader(string.Join("\n", commands)) });
                 }

@@ -1171,12 +1171,15 @@ public class GameUI : MonoBehaviour
                 {
                 	if (onFinishPurchase != null)
 	                {
-						//Insect Release
-	                    onFinishPurchase(IapProductType.TYPE.RELEASE_INSECT);
+						//Feed Purchase
+	                    onFinishPurchase(IapProductType.TYPE.FEED_ITEM_1_SINGLE);
 	                }
 
 					//purchase window cancel
-		            feedDialog.CloseDialog();
+		            if (feedDialog != null)
+		            {
+		            	feedDialog.CloseDialog();
+		            }
                 }
                 else
                 {

@@ -1,6 +1,7 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing, the IStoreListener API): no store here.
 // The configured product ids are offered; every purchase and restore answers unpaid.
-// Only a test's own call to AnswerPaidForTest may make a purchase answer paid.
+// Only a test's own call may make a purchase answer paid (AnswerPaidForTest), or leave a paid one
+// unfinished for the store to report at initialisation (PendingPurchaseForTest).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -136,11 +137,18 @@ namespace UnityEngine.Purchasing
     public static class UnityPurchasing
     {
         static bool answerPaid;
+        static string pendingProductId;
 
         /// <summary>For a test's own call only: the next purchases answer paid.</summary>
         public static void AnswerPaidForTest(bool paid)
         {
             answerPaid = paid;
+        }
+
+        /// <summary>For a test's own call only: a paid purchase of this product was never finished by the game.</summary>
+        public static void PendingPurchaseForTest(string productId)
+        {
+            pendingProductId = productId;
         }
 
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
@@ -158,6 +166,12 @@ namespace UnityEngine.Purchasing
                 }).ToArray()
             };
             listener.OnInitialized(store, store);
+            Product pending = store.products.WithID(pendingProductId);
+            pendingProductId = null;
+            if (pending != null)
+            {
+                store.Pay(pending);
+            }
         }
 
         sealed class StandInStore : IStoreController, IExtensionProvider, IAppleExtensions
@@ -175,6 +189,11 @@ namespace UnityEngine.Purchasing
                     listener.OnPurchaseFailed(product, PurchaseFailureReason.Unknown);
                     return;
                 }
+                Pay(product);
+            }
+
+            internal void Pay(Product product)
+            {
                 product.transactionID = "stand-in-" + (++transactions);
                 product.receipt = "{\"Store\":\"stand-in\",\"TransactionID\":\"" + product.transactionID + "\"}";
                 listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = product });
