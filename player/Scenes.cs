@@ -19,19 +19,32 @@ namespace Player
             "setTabGuideArrowImageGroupObj", "shopTabGuideArrowImageGroupObj",
         };
 
-        // What the scene and prefab files hold inside another object: child -> parent.
+        // What the scene and prefab files hold inside another object: child -> parent. Besides these,
+        // a button's texts ("xxxButtonText", "xxxButtonDetailText") are held by the button "xxxButton".
         static readonly Dictionary<string, string> HeldInside = new Dictionary<string, string>
         {
             { "setListContentObj", "setListGroup" }, { "shopListContentObj", "shopListGroup" },
+            { "forward1Button", "forwardButtonsGroupObj" }, { "forward2Button", "forwardButtonsGroupObj" }, { "forward3Button", "forwardButtonsGroupObj" },
+            { "pointPriceText", "buyPointButton" }, { "purchasePriceText", "buyPurchaseButton" },
+            { "releaseTicketPriceText", "releaseTicketButton" }, { "releasePurchasePriceText", "releasePurchaseButton" },
         };
+
+        static string Holder(GameObject obj)
+        {
+            string holder;
+            if (HeldInside.TryGetValue(obj.name, out holder)) { return holder; }
+            int button = obj.name.IndexOf("Button", StringComparison.Ordinal);
+            return button > 0 && obj.name.EndsWith("Text", StringComparison.Ordinal) ? obj.name.Substring(0, button + "Button".Length) : null;
+        }
 
         /// <summary>Set as EngineLoop.Built: lays out what the files hold inside another object, and hides what starts hidden.</summary>
         public static void Lay(GameObject built)
         {
             List<GameObject> objects = EngineLoop.Descendants(built).ToList();
-            foreach (GameObject obj in objects.Where(o => HeldInside.ContainsKey(o.name)))
+            foreach (GameObject obj in objects)
             {
-                obj.transform.SetParent(objects.First(o => o.name == HeldInside[obj.name]).transform, false);
+                GameObject holder = objects.FirstOrDefault(o => o.name == Holder(obj));
+                if (holder != null) { obj.transform.SetParent(holder.transform, false); }
             }
             foreach (GameObject obj in objects.Where(o => StartsHidden.Contains(o.name)))
             {
@@ -59,7 +72,7 @@ namespace Player
                 return;
             }
             EngineLoop.CreateSceneObject("IntroductionRoot", null, typeof(IntroductionRoot));
-            GameObject.Find("IntroductionRoot/startButtonText").GetComponent<TextMeshProUGUI>().text = StringDef.GetString(StringDef.TextId.TEXT_START);
+            GameObject.Find("startButtonText").GetComponent<TextMeshProUGUI>().text = StringDef.GetString(StringDef.TextId.TEXT_START);
         }
 
         /// <summary>The first scene: the intro when no user token is saved, else "Game".</summary>

@@ -39,7 +39,7 @@ namespace Tests
             string[] screens = output.Split("> screen");
 
             Assert.Contains("shopTabButton (disabled)", screens[1]);
-            Assert.Matches("pointPriceText \"100\"\\n\\s+buyPointButton\\n", screens[1]);
+            Assert.Matches("buyPointButton\\n\\s+pointPriceText \"100\"", screens[1]);
             Assert.Contains("purchasePriceText \"¥120\"", screens[1]);
             Assert.Equal("{\"shopFeedItemId\":301}", run.Requests[2].Body);
             Assert.Contains("messageText \"<color=#FF4008FF>完熟バナナx3</color>\\n\\nを購入した！\"", screens[2]);
@@ -54,8 +54,8 @@ namespace Tests
             run.Edit("games/allInfo", content => content["user"]["coin"] = 200);
             string output = run.Play(OpenShop.Concat(new[] { "screen" }).ToArray());
 
-            Assert.Matches("pointPriceText \"100\"\\n\\s+buyPointButton\\n", output);
-            Assert.Matches("pointPriceText \"300\"\\n\\s+buyPointButton \\(disabled\\)", output);
+            Assert.Matches("buyPointButton\\n\\s+pointPriceText \"100\"", output);
+            Assert.Matches("buyPointButton \\(disabled\\)\\n\\s+pointPriceText \"300\"", output);
         }
 
         [Fact]
@@ -130,8 +130,8 @@ namespace Tests
             Assert.Contains("feedArrowImageGroupObj", screens[1]);
             Assert.Contains("shopTabGuideArrowImageGroupObj", screens[2]);
             Assert.Matches("itemNameText \"昆虫ゼリー\"\\n(.*\\n){4}\\s+setButton \\(disabled\\)", screens[2]);
-            Assert.Matches("itemNameText \"高級樹液x1\"\\n(.*\\n){5}\\s+buyPointButton \\(disabled\\)", screens[3]);
-            Assert.Matches("itemNameText \"完熟バナナx3\"\\n(.*\\n){5}\\s+buyPointButton\\n(.*\\n)*?\\s+guideArrowImageGroupObj", screens[3]);
+            Assert.Matches("itemNameText \"高級樹液x1\"\\n(.*\\n){4}\\s+buyPointButton \\(disabled\\)", screens[3]);
+            Assert.Matches("itemNameText \"完熟バナナx3\"\\n(.*\\n){4}\\s+buyPointButton\\n(.*\\n)*?\\s+guideArrowImageGroupObj", screens[3]);
             Assert.Contains("closeButton (disabled)", screens[4]);
             Assert.Contains("setTabGuideArrowImageGroupObj", screens[4]);
             Assert.Equal(new[] { "shops/buy", "games/setFeed", "games/allInfo" }, run.Paths().Skip(2));

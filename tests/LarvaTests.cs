@@ -34,7 +34,7 @@ namespace Tests
                 .Concat(Taps("StoryBaloonDialog.OnClickNext", 2)).Concat(new[] { "wait 8", "screen" }).ToArray());
             string[] screens = output.Split("> screen");
 
-            Assert.Matches("releaseTicketButton\\n\\s+releaseTicketPriceText \"1\"\\n\\s+releasePurchasePriceText\\n\\s+releaseGuideArrowImageGroupObj", screens[1]);
+            Assert.Matches("releaseTicketButton\\n\\s+releaseTicketPriceText \"1\"\\n\\s+releaseGuideArrowImageGroupObj", screens[1]);
             Assert.Equal(2, screens[1].Split("releaseTicketButton (disabled)").Length - 1);
             Assert.Contains("closeButton (disabled)", screens[1]);
             Assert.Contains("messageText \"飼育キットチケットx1\\n\\nを使って虫を解放しますか？\"", screens[2]);
