@@ -1284,6 +1284,7 @@ public class GameUI : MonoBehaviour
 				CommonUIUtil.OpenGetRewardDialogWithReward(ret.content.gotReward, transform, () =>
 				{
 					presentListDialog.UpdateUserPresents(ret.content.userPresents);
+					Singleton<GlobalGameData>.I.userPresents = ret.content.userPresents;
 
 					// プレゼント受取ボタンの表示
 					bool isShow = 0 < ret.content.userPresents.Count;
