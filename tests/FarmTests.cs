@@ -7,15 +7,11 @@ namespace Tests
     // J29 (resume), and an empty farm.
     public class FarmTests
     {
-        static GameRun ReturningPlayer()
-        {
-            return new GameRun().Prefs(new { USER_UserToken = "tok-1", USER_TutorialStatus = 999, USER_NoticeVersion = 0, USER_ReviewRequest = 1 });
-        }
 
         [Fact]
         public void FarmShowsThePlayerTheInsectTheFeedAndTheField()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             string output = run.Play("wait 2", "screen");
 
             Assert.Equal(new[] { "games/allInfo" }, run.Paths());
@@ -53,7 +49,7 @@ namespace Tests
         [Fact]
         public void ForcedNoticeOpensTheWebViewAndClosingItGoesOn()
         {
-            using GameRun run = ReturningPlayer().Prefs(new { USER_UserToken = "tok-1", USER_TutorialStatus = 999, USER_NoticeVersion = -1, USER_ReviewRequest = 1 });
+            using GameRun run = new GameRun().Prefs(new { USER_UserToken = "tok-1", USER_TutorialStatus = 999, USER_NoticeVersion = -1, USER_ReviewRequest = 1 });
             string output = run.Play("wait 2", "screen", "tap WebViewDialog.OnClickCloseButton", "wait 1", "screen");
 
             Assert.Contains("WebView shown: https://app-server.example/web/mushiikusei/notices/index?&apv=4&osType=ANDROID", output);
@@ -70,7 +66,7 @@ namespace Tests
         [InlineData("OnClickNoButton", false)]
         public void ReviewRequestOpensTheStoreOnlyOnYesAndNeverAsksAgain(string button, bool opensStore)
         {
-            using GameRun run = ReturningPlayer().Prefs(new { USER_UserToken = "tok-1", USER_TutorialStatus = 999, USER_NoticeVersion = 0 });
+            using GameRun run = new GameRun().Prefs(new { USER_UserToken = "tok-1", USER_TutorialStatus = 999, USER_NoticeVersion = 0 });
             string output = run.Play("wait 2", "screen", "tap AppReviewDialog." + button, "wait 1");
 
             Assert.Contains("titleText \"いつも遊んでくれてありがとう！\"", output);
@@ -84,7 +80,7 @@ namespace Tests
         [Fact]
         public void ReviewIsNotRequestedBeforeTheEvolveTutorial()
         {
-            using GameRun run = ReturningPlayer().Prefs(new { USER_UserToken = "tok-1", USER_TutorialStatus = 999, USER_NoticeVersion = 0 });
+            using GameRun run = new GameRun().Prefs(new { USER_UserToken = "tok-1", USER_TutorialStatus = 999, USER_NoticeVersion = 0 });
             run.Edit("games/allInfo", content => content["userFunctionTutorialStatuses"][4]["status"] = 0);
             string output = run.Play("wait 2", "screen");
 
@@ -94,7 +90,7 @@ namespace Tests
         [Fact]
         public void ShortPauseReloadsTheBanner()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             string output = run.Play("wait 2", "pause 0", "wait 1");
 
             Assert.Contains("[AdMob] reload banner", output);
@@ -104,7 +100,7 @@ namespace Tests
         [Fact]
         public void EmptyFarmRequestsTheLarvaList()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             run.Edit("games/allInfo", content => { content["userFarmInsect"] = new System.Text.Json.Nodes.JsonObject(); content["friendUserFarmInsect"] = new System.Text.Json.Nodes.JsonObject(); });
             string output = run.Play("wait 2", "screen");
 

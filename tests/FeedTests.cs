@@ -7,10 +7,6 @@ namespace Tests
     // J6 (set a feed), J7 (buy with coins), J8 (buy by purchase), J9 (finish a remaining purchase), and the feed tutorial.
     public class FeedTests
     {
-        static GameRun ReturningPlayer()
-        {
-            return new GameRun().Prefs(new { USER_UserToken = "tok-1", USER_TutorialStatus = 999, USER_NoticeVersion = 0, USER_ReviewRequest = 1 });
-        }
 
         static readonly string[] OpenFeed = { "wait 2", "tap GameFeedInfo.OnClickFeedButton", "wait 1" };
         static readonly string[] OpenShop = OpenFeed.Concat(new[] { "tap FeedDialog.OnClickShopTabButton" }).ToArray();
@@ -18,7 +14,7 @@ namespace Tests
         [Fact]
         public void SettingAFeedWhileOneRunsAsksFirstThenSendsItAndReloads()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             string output = run.Play(OpenFeed.Concat(new[] { "screen", "tap FeedSetListItem#1.OnClickSetButton", "wait 1", "screen",
                 "tap ConfirmDialog.OnClickYesButton", "wait 3" }).ToArray());
 
@@ -33,7 +29,7 @@ namespace Tests
         [Fact]
         public void BuyingWithCoinsShowsThePurchaseAndUpdatesCoinsAndStock()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             string output = run.Play(OpenShop.Concat(new[] { "wait 1", "screen",
                 "tap FeedShopListItem#0.OnClickBuyPointButton", "wait 1", "screen", "tap CommonDialog.OnClickOkButton", "wait 1", "screen" }).ToArray());
             string[] screens = output.Split("> screen");
@@ -50,7 +46,7 @@ namespace Tests
         [Fact]
         public void CoinButtonIsDisabledWhenTheCoinsDoNotReach()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             run.Edit("games/allInfo", content => content["user"]["coin"] = 200);
             string output = run.Play(OpenShop.Concat(new[] { "screen" }).ToArray());
 
@@ -61,7 +57,7 @@ namespace Tests
         [Fact]
         public void PurchaseIsDeclinedByTheStore()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             string output = run.Play(OpenShop.Concat(new[] { "tap FeedShopListItem#2.OnClickBuyPurchaseButton", "wait 1", "screen" }).ToArray());
 
             Assert.Contains("Purchase: mushi.feed1_single (declined)", output);
@@ -72,7 +68,7 @@ namespace Tests
         [Fact]
         public void PaidPurchaseSavesTheReceiptBuysAndConfirms()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             run.Edit("shops/buy", content => content["targetShopFeedItem"] = content["shopFeedItems"][2].DeepClone());
             run.AnswerPaid = true;
             string output = run.Play(OpenShop.Concat(new[] { "tap FeedShopListItem#2.OnClickBuyPurchaseButton", "wait 2", "screen" }).ToArray());
@@ -88,7 +84,7 @@ namespace Tests
         [Fact]
         public void AlreadyProcessedPurchaseFinishesTheFeedPurchase()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             run.AnswerPaid = true;
             run.Reply("shops/buy", new { }, 9005, "処理済みです。");
             string output = run.Play(OpenShop.Concat(new[] { "tap FeedShopListItem#2.OnClickBuyPurchaseButton", "wait 2", "screen" }).ToArray());
@@ -101,7 +97,7 @@ namespace Tests
         [Fact]
         public void RemainingPurchaseIsFinishedThroughTheRestore()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             run.PendingPurchase = "mushi.release_insect";
             string output = run.Play(OpenShop.Concat(new[] { "tap FeedShopListItem#2.OnClickBuyPurchaseButton", "wait 1", "screen",
                 "tap CommonDialog.OnClickOkButton", "wait 2", "screen" }).ToArray());

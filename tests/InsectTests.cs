@@ -9,14 +9,10 @@ namespace Tests
     {
         static readonly long Now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 
-        static GameRun ReturningPlayer()
-        {
-            return new GameRun().Prefs(new { USER_UserToken = "tok-1", USER_TutorialStatus = 999, USER_NoticeVersion = 0, USER_ReviewRequest = 1 });
-        }
 
         static GameRun ReadyToLevelUp(bool tutorialDone)
         {
-            GameRun run = ReturningPlayer();
+            GameRun run = GameRun.ReturningPlayer();
             return run.Edit("games/allInfo", content =>
             {
                 content["userFarmInsect"]["elapsedSeconds"] = 7200;
@@ -85,7 +81,7 @@ namespace Tests
         [Fact]
         public void PresentBalloonGivesThePresent()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             run.Edit("games/allInfo", content => content["userFarmInsect"]["nextPresentTime"] = Now - 60);
             run.Edit("insects/receivePresent", content => content["user"]["coin"] = 550);
             string output = run.Play("wait 2", "screen", "tap ConfortableButton#0.OnClickButton", "wait 1", "screen", "wait 3", "screen",
@@ -103,7 +99,7 @@ namespace Tests
         [Fact]
         public void StoryBalloonTellsTheStoryAndGivesItsReward()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             run.Edit("games/allInfo", content => content["userFarmInsect"]["nextStoryTime"] = Now - 60);
             string output = run.Play(new[] { "wait 2", "screen", "tap ConfortableButton#0.OnClickButton", "wait 2", "screen", "tap InsectStoryDialog.OnClickBalloonBg", "wait 1", "screen" }
                 .Concat(Next(2)).Concat(new[] { "wait 2", "screen", "tap GetRewardDialog.OnClickOkButton", "wait 3", "screen" }).ToArray());
@@ -120,7 +116,7 @@ namespace Tests
         [Fact]
         public void EnemyEventChoiceSucceedsAndTheInsectSurvives()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             run.Edit("games/allInfo", content => content["userFarmInsect"]["insectEvent"] = JsonNode.Parse(
                 "{\"id\":9,\"name\":\"オオカマキリ\",\"type\":1,\"imageParams\":1,\"aliveRate\":60,\"useHeartForHelp\":5}"));
             string output = run.Play("wait 7", "screen", "tap InsectEventDialog.OnClickForward2Button", "wait 1", "screen", "tap CommonDialog.OnClickOkButton", "wait 15", "screen",
@@ -144,7 +140,7 @@ namespace Tests
         [Fact]
         public void DisasterEventCyclesItsFrames()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             run.Edit("games/allInfo", content => content["userFarmInsect"]["insectEvent"] = JsonNode.Parse(
                 "{\"id\":12,\"name\":\"大雨\",\"type\":2,\"imageParams\":1,\"aliveRate\":40,\"useHeartForHelp\":5}"));
             string output = run.Play("wait 7", "screen");
@@ -157,7 +153,7 @@ namespace Tests
         [Fact]
         public void StarvationEndsWithTheInsectsDeath()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             run.Edit("games/allInfo", content => content["userFarmInsect"]["insectEvent"] = JsonNode.Parse(
                 "{\"id\":20,\"name\":\"えさ切れ\",\"type\":3,\"imageParams\":0,\"aliveRate\":0,\"useHeartForHelp\":0}"));
             run.Edit("insects/executeEvent", content => { content["alive"] = false; content["isChoiceSuccess"] = false; });
@@ -176,7 +172,7 @@ namespace Tests
         [Fact]
         public void TooManyTapsOnAQuietInsectRegisterAnEvent()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             run.Edit("insects/registerEvent", content => content["userFarmInsect"]["insectEvent"]["type"] = 99);
             string[] taps = Enumerable.Range(0, 10).SelectMany(i => new[] { "tap ConfortableButton#0.OnClickButton", "wait 0.5" }).ToArray();
             string output = run.Play(new[] { "wait 2" }.Concat(taps).Concat(new[] { "wait 7", "screen" }).ToArray());

@@ -6,17 +6,13 @@ namespace Tests
     // Around the farm and the menus: J14, J16-J20, J22-J25, J27, J28.
     public class MenuTests
     {
-        static GameRun ReturningPlayer()
-        {
-            return new GameRun().Prefs(new { USER_UserToken = "tok-1", USER_TutorialStatus = 999, USER_NoticeVersion = 0, USER_ReviewRequest = 1 });
-        }
 
         const string WebHost = "https://app-server.example/web/mushiikusei/";
 
         [Fact]
         public void GreetingAFriendsInsectGivesCoinsOnce()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             string output = run.Play("wait 2", "tap ConfortableButton#1.OnClickButton", "wait 1", "screen", "tap FriendInsectGreetDialog.OnClickGreetButton", "wait 4",
                 "screen", "tap GetRewardDialog.OnClickOkButton", "wait 3", "screen");
             string[] screens = output.Split("> screen");
@@ -32,7 +28,7 @@ namespace Tests
         [Fact]
         public void TreasurePlaysTheVideoAndGivesItsReward()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             string output = run.Play("wait 2", "screen", "tap GameTreasure.OnClickTreasureButton", "wait 1", "tap ConfirmDialog.OnClickYesButton", "wait 2", "screen",
                 "tap GetRewardDialog.OnClickOkButton", "wait 3", "screen");
             string[] screens = output.Split("> screen");
@@ -47,7 +43,7 @@ namespace Tests
         [Fact]
         public void DictionaryShowsTheInsectsTheirDetailAndReplaysAStory()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             string output = run.Play("wait 2", "tap GameUI.OnClickDictionaryButton", "wait 1", "screen", "tap DictionaryListItem#0.OnClickBgButton", "wait 1",
                 "tap DictionaryListItemDialog.OnClickLinkButton", "tap DictionaryListItemDialog.OnClickStoryButton", "wait 1", "screen",
                 "tap DictionaryInsectStoryListItem#0.OnClickPlayButton", "wait 2", "screen");
@@ -68,7 +64,7 @@ namespace Tests
         [Fact]
         public void DictionaryPagesHoldNineInsects()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             run.Edit("dictionaries/getList", content =>
             {
                 var insects = content["dictionaryInsects"].AsArray();
@@ -91,7 +87,7 @@ namespace Tests
         [Fact]
         public void FeatureTutorialsRunOnceAndAreRecorded()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             run.Edit("games/allInfo", content => { content["userFunctionTutorialStatuses"][5]["status"] = 0; content["userFunctionTutorialStatuses"][6]["status"] = 0; });
             string output = run.Play(new[] { "wait 2", "tap GameUI.OnClickDictionaryButton", "wait 1" }
                 .Concat(Enumerable.Repeat("tap StoryBaloonDialog.OnClickNext", 10)).Concat(new[] { "wait 1", "tap DictionaryView.OnClickCloseButton", "wait 1",
@@ -107,7 +103,7 @@ namespace Tests
         [Fact]
         public void BackgroundListLocksMarksAndChanges()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             string output = run.Play("wait 2", "tap GameUI.OnClickFarmBgButton", "wait 1", "screen", "tap FarmBgListItem#1.OnClickChangeButton", "wait 3");
 
             Assert.Matches("nameText \"はたけ\"\\n(.*\\n)*?\\s+settingBgImage", output);
@@ -119,7 +115,7 @@ namespace Tests
         [Fact]
         public void PresentBoxReceivesAPresentAndForgetsIt()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             string output = run.Play("wait 2", "tap GameUI.OnClickPresentButton", "wait 1", "screen", "tap PresentListItem#0.OnClickReceiveButton", "wait 2", "screen",
                 "tap GetRewardDialog.OnClickOkButton", "wait 1", "tap PresentListDialog.OnClickCloseButton", "wait 1", "tap GameUI.OnClickPresentButton", "wait 1", "screen");
             string[] screens = output.Split("> screen");
@@ -136,7 +132,7 @@ namespace Tests
         [Fact]
         public void MenuOpensItsPagesAndShares()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             string output = run.Play("wait 2", "tap GameUI.OnClickMenuButton", "wait 1", "screen", "tap MenuDialog.OnClickNoticeButton", "tap MenuDialog.OnClickTermsButton",
                 "tap MenuDialog.OnClickTokusyoButton", "tap MenuDialog.OnClickPrivacyButton", "tap MenuDialog.OnClickBlogButton", "tap MenuDialog.OnClickShareButton",
                 "tap MenuDialog.OnClickInquiryButton", "tap GameUI.OnClickHelpButton", "tap GameUI.OnClickRecommendButton");
@@ -154,7 +150,7 @@ namespace Tests
         [Fact]
         public void AccountCodeDialogShowsTheCode()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             string output = run.Play("wait 2", "tap GameUI.OnClickMenuButton", "wait 1", "tap MenuDialog.OnClickChangeAccountCodeButton", "wait 1",
                 "tap ChangeAccountCodeDialog.OnClickGetCodeButton", "wait 1", "screen");
 
@@ -186,7 +182,7 @@ namespace Tests
         [Fact]
         public void DebugCommandsSendTheirValuesAndClearTheirFields()
         {
-            using GameRun run = ReturningPlayer();
+            using GameRun run = GameRun.ReturningPlayer();
             string output = run.Play("wait 2", "tap GameUI.OnClickDebugButton", "wait 1", "tap DebugDialog.OnClickAddCoinButton",
                 "type DebugDialog.addCoinNumInputField 1000", "tap DebugDialog.OnClickAddCoinButton", "wait 1",
                 "type DebugDialog.addItemIdInputField 101", "type DebugDialog.addItemNumInputField 3", "tap DebugDialog.OnClickAddItemButton", "wait 1",

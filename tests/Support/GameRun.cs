@@ -33,6 +33,12 @@ namespace Tests.Support
             });
         }
 
+        /// <summary>A player past the tutorial who has seen the notice and answered the review request.</summary>
+        public static GameRun ReturningPlayer()
+        {
+            return new GameRun().Prefs(new { USER_UserToken = "tok-1", USER_TutorialStatus = 999, USER_NoticeVersion = 0, USER_ReviewRequest = 1 });
+        }
+
         /// <summary>Replaces (or adds) the reply of one endpoint, e.g. "games/allInfo", with the content given.</summary>
         public GameRun Reply(string endpoint, object content, int errorCode = 0, string errorString = "")
         {
