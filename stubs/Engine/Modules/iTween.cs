@@ -122,7 +122,7 @@ public class iTween : MonoBehaviour
         if (target == null) { return; }
         foreach (MonoBehaviour b in target.components.OfType<MonoBehaviour>().ToList())
         {
-            if (EngineLoop.HasMethod(b, method, values.Length)) { EngineLoop.Call(b, method, values); }
+            EngineLoop.Call(b, method, values);
         }
     }
 

@@ -25,7 +25,6 @@ namespace UnityEngine
         static readonly Dictionary<string, GameObject> prefabAssets = new Dictionary<string, GameObject>();
         static readonly Dictionary<string, Type> gameTypes = new Dictionary<string, Type>();
         static readonly HashSet<string> reportedErrors = new HashSet<string>();
-        static readonly Dictionary<Component, long> creationOrder = new Dictionary<Component, long>();
         static long nextOrder;
         static int building;
         static string pendingScene;
@@ -90,13 +89,7 @@ namespace UnityEngine
         {
             return AllObjects().SelectMany(g => g.components.ToList())
                 .Where(c => type.IsInstanceOfType(c) && !c.destroyed)
-                .OrderBy(Order);
-        }
-
-        static long Order(Component c)
-        {
-            long order;
-            return creationOrder.TryGetValue(c, out order) ? order : 0;
+                .OrderBy(c => c.order);
         }
 
         /// <summary>The live instances of a class, oldest first, and whether each is active.</summary>
@@ -105,7 +98,7 @@ namespace UnityEngine
             return AllObjects().SelectMany(g => g.components.ToList())
                 .Where(c => !c.destroyed && TypeChain(c.GetType()).Any(t => t.Name == className))
                 .Where(c => !activeOnly || c.gameObject.activeInHierarchy)
-                .OrderBy(Order).ToList();
+                .OrderBy(c => c.order).ToList();
         }
 
         static IEnumerable<Type> TypeChain(Type t)
@@ -140,11 +133,6 @@ namespace UnityEngine
             return null;
         }
 
-        internal static bool HasMethod(Component c, string name, int argCount)
-        {
-            return FindMethod(c.GetType(), name, argCount) != null;
-        }
-
         /// <summary>Calls a method by name on a component, public or not; a missing one is skipped.</summary>
         internal static object Call(Component target, string name, params object[] args)
         {
@@ -176,7 +164,7 @@ namespace UnityEngine
 
         internal static void Register(Component c)
         {
-            creationOrder[c] = nextOrder++;
+            c.order = nextOrder++;
         }
 
         internal static void Awaken(Component c)
@@ -317,7 +305,6 @@ namespace UnityEngine
             MonoBehaviour mb = c as MonoBehaviour;
             if (mb != null && mb.awoken) { Call(mb, "OnDestroy"); }
             c.destroyed = true;
-            creationOrder.Remove(c);
             coroutines.RemoveAll(co => co.owner == c);
             invokes.RemoveAll(i => i.owner == c);
         }
@@ -331,22 +318,16 @@ namespace UnityEngine
             Step(co);
         }
 
-        static readonly Dictionary<Coroutine, object> waits = new Dictionary<Coroutine, object>();
-        static readonly Dictionary<Coroutine, float> waitUntil = new Dictionary<Coroutine, float>();
-
         static bool IsWaiting(Coroutine co)
         {
-            object current;
-            if (!waits.TryGetValue(co, out current)) { return false; }
-            if (current is WaitForSeconds) { return time < waitUntil[co] - 0.0001f; }
-            if (current is Coroutine inner) { return !inner.finished; }
-            if (current is AsyncOperation op) { op.Complete(); return false; }
+            if (co.waitingFor is WaitForSeconds) { return time < co.resumeTime - 0.0001f; }
+            if (co.waitingFor is Coroutine inner) { return !inner.finished; }
+            if (co.waitingFor is AsyncOperation op) { op.Complete(); }
             return false;
         }
 
         static void Step(Coroutine co)
         {
-            waits.Remove(co);
             bool more;
             try
             {
@@ -365,7 +346,7 @@ namespace UnityEngine
             object current = co.routine.Current;
             if (current is WaitForSeconds wait)
             {
-                waitUntil[co] = time + wait.seconds;
+                co.resumeTime = time + wait.seconds;
             }
             else if (current is IEnumerator nested)
             {
@@ -373,7 +354,7 @@ namespace UnityEngine
                 StartCoroutine(inner);
                 current = inner;
             }
-            waits[co] = current;
+            co.waitingFor = current;
         }
 
         internal static void StopCoroutines(MonoBehaviour owner, string methodName)

@@ -172,6 +172,7 @@ namespace UnityEngine
     public class Component : Object
     {
         GameObject owner;
+        internal long order;
 
         public GameObject gameObject
         {
@@ -235,6 +236,8 @@ namespace UnityEngine
         internal IEnumerator routine;
         internal string methodName;
         internal bool finished;
+        internal object waitingFor;
+        internal float resumeTime;
     }
 
     public class Transform : Component
