@@ -100,7 +100,7 @@ namespace Player
                 index = int.Parse(className.Substring(hash + 1));
                 className = className.Substring(0, hash);
             }
-            List<Component> found = EngineLoop.Instances(className, true);
+            List<Component> found = EngineLoop.ActiveInstances(className);
             if (found.Count == 0 || index >= found.Count)
             {
                 Console.WriteLine("no active " + className + (index >= 0 ? "#" + index : string.Empty));

@@ -92,13 +92,11 @@ namespace UnityEngine
                 .OrderBy(c => c.order);
         }
 
-        /// <summary>The live instances of a class, oldest first, and whether each is active.</summary>
-        public static List<Component> Instances(string className, bool activeOnly)
+        /// <summary>The active live instances of a class (named by itself or a base class), oldest first.</summary>
+        public static List<Component> ActiveInstances(string className)
         {
-            return AllObjects().SelectMany(g => g.components.ToList())
-                .Where(c => !c.destroyed && TypeChain(c.GetType()).Any(t => t.Name == className))
-                .Where(c => !activeOnly || c.gameObject.activeInHierarchy)
-                .OrderBy(c => c.order).ToList();
+            return AllComponents(typeof(Component))
+                .Where(c => c.gameObject.activeInHierarchy && TypeChain(c.GetType()).Any(t => t.Name == className)).ToList();
         }
 
         static IEnumerable<Type> TypeChain(Type t)
@@ -398,11 +396,11 @@ namespace UnityEngine
         }
 
         /// <summary>A fresh copy of the prefab: its root carries the class named like the path's last part.</summary>
-        internal static GameObject LoadPrefab(string path, Transform parent)
+        internal static GameObject LoadPrefab(string path)
         {
             string name = path.Substring(path.LastIndexOf('/') + 1);
             Type type = GameType(name);
-            return CreateSceneObject(name, parent, type != null && typeof(Component).IsAssignableFrom(type) ? new[] { type } : new Type[0]);
+            return CreateSceneObject(name, null, type != null && typeof(Component).IsAssignableFrom(type) ? new[] { type } : new Type[0]);
         }
 
         /// <summary>

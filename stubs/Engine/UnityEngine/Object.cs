@@ -69,7 +69,7 @@ namespace UnityEngine
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject prefab = (GameObject)original;
-            GameObject obj = EngineLoop.LoadPrefab(prefab.prefabPath, null);
+            GameObject obj = EngineLoop.LoadPrefab(prefab.prefabPath);
             obj.transform.localPosition = position;
             obj.transform.rotation = rotation;
             return obj;
