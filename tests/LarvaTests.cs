@@ -104,14 +104,19 @@ namespace Tests
         }
 
         [Fact]
-        public void SecondReleaseFromTheSameOpenListWorks()
+        public void ReleaseAfterTheTutorialLeavesTheStatusAndTheListAsTheyWere()
         {
             using GameRun run = EmptyFarm();
             string output = run.Play("wait 2", "tap StoryBaloonDialog.OnClickNext",
-                "tap InsectLarvaListItem#1.OnClickReleaseTicketButton", "wait 1", "tap ConfirmDialog.OnClickYesButton", "wait 8", "tap InsectReleaseDialog.OnClickOkButton", "wait 1",
+                "tap InsectLarvaListItem#1.OnClickReleaseTicketButton", "wait 1", "tap ConfirmDialog.OnClickYesButton", "wait 8", "tap InsectReleaseDialog.OnClickOkButton", "wait 1", "screen",
                 "tap InsectLarvaListItem#2.OnClickReleaseTicketButton", "wait 1", "tap ConfirmDialog.OnClickYesButton", "wait 1", "screen");
+            string afterFirst = output.Split("> screen")[1];
 
-            Assert.DoesNotContain("[exception]", output);
+            Assert.Equal(999, run.SavedPrefs()["USER_TutorialStatus"].GetInt32());
+            Assert.DoesNotContain("breedGuideArrowImageGroupObj", afterFirst);
+            Assert.DoesNotContain("closeButton (disabled)", afterFirst);
+            Assert.DoesNotContain("releaseTicketButton (disabled)", afterFirst);
+            Assert.Equal(new[] { "{\"insectId\":2}", "{\"insectId\":3}" }, run.Requests.Where(r => r.Path.EndsWith("insects/release")).Select(r => r.Body));
             Assert.Contains("messageText \"トノサマバッタ\\nが育てられるようになった！\"", output);
         }
     }

@@ -24,9 +24,12 @@ public class TutorialLogic
 		return UserPrefsManager.GetTutorialStatus () == TUTORIAL_COMPLETE;
 	}
 
+	// チュートリアルは進む方向にのみ更新する
 	public static void UpdateTutorialStatus(TUTORIAL_STATUS status)
 	{
-		UserPrefsManager.SaveTutorialStatus ((int)status);
+		if ((int)status > UserPrefsManager.GetTutorialStatus ()) {
+			UserPrefsManager.SaveTutorialStatus ((int)status);
+		}
 	}
 
 	public static bool IsFinishFunctionTutorial(GameDef.FUNCTION_TUTORIAL_ID id)
