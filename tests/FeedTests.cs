@@ -58,10 +58,13 @@ namespace Tests
         public void PurchaseIsDeclinedByTheStore()
         {
             using GameRun run = GameRun.ReturningPlayer();
-            string output = run.Play(OpenShop.Concat(new[] { "tap FeedShopListItem#2.OnClickBuyPurchaseButton", "wait 1", "screen" }).ToArray());
+            string output = run.Play(OpenShop.Concat(new[] { "tap FeedShopListItem#2.OnClickBuyPurchaseButton", "wait 1", "screen",
+                "tap CommonDialog.OnClickOkButton", "tap FeedDialog.OnClickCloseButton", "wait 1", "screen" }).ToArray());
 
             Assert.Contains("Purchase: mushi.feed1_single (declined)", output);
             Assert.Contains("購入処理に失敗しました。", output);
+            Assert.DoesNotContain("tap refused", output);
+            Assert.DoesNotContain("FeedDialog", output.Split("> screen")[2]);
             Assert.DoesNotContain(run.Paths(), p => p == "shops/buy" || p == "billings/saveReceipt");
         }
 

@@ -67,11 +67,14 @@ namespace Tests
             using GameRun run = EmptyFarm();
             run.Edit("games/allInfo", content => content["userItems"] = new JsonArray());
             string output = run.Play("wait 2", "tap StoryBaloonDialog.OnClickNext", "wait 1", "screen",
-                "tap InsectLarvaListItem#1.OnClickReleasePurchaseButton", "wait 1", "screen");
+                "tap InsectLarvaListItem#1.OnClickReleasePurchaseButton", "wait 1", "screen",
+                "tap CommonDialog.OnClickOkButton", "tap InsectLarvaListDialog.OnClickCloseButton", "wait 1", "screen");
 
             Assert.Contains("releasePurchasePriceText \"¥120\"", output);
             Assert.Contains("Purchase: mushi.release_insect (declined)", output);
             Assert.Contains("購入処理に失敗しました。", output);
+            Assert.DoesNotContain("tap refused", output);
+            Assert.DoesNotContain("InsectLarvaListDialog", output.Split("> screen")[3]);
             Assert.DoesNotContain(run.Paths(), p => p == "insects/release" || p == "billings/saveReceipt");
         }
 

@@ -1,5 +1,5 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing, the IStoreListener API): no store here.
-// The configured product ids are offered; every purchase and restore answers unpaid.
+// The configured product ids are offered; every purchase and restore answers unpaid, on a later frame.
 // Only a test's own call may make a purchase answer paid (AnswerPaidForTest), or leave a paid one
 // unfinished for the store to report at initialisation (PendingPurchaseForTest).
 using System;
@@ -186,10 +186,10 @@ namespace UnityEngine.Purchasing
                 Console.WriteLine("Purchase: " + product.definition.id + (answerPaid ? " (paid, test)" : " (declined)"));
                 if (!answerPaid)
                 {
-                    listener.OnPurchaseFailed(product, PurchaseFailureReason.Unknown);
+                    EngineLoop.OnNextFrame(() => listener.OnPurchaseFailed(product, PurchaseFailureReason.Unknown));
                     return;
                 }
-                Pay(product);
+                EngineLoop.OnNextFrame(() => Pay(product));
             }
 
             internal void Pay(Product product)

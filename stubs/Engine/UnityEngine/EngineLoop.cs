@@ -22,6 +22,7 @@ namespace UnityEngine
         static readonly List<Object> destroyQueue = new List<Object>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
+        static readonly List<Action> nextFrame = new List<Action>();
         static readonly Dictionary<string, GameObject> prefabAssets = new Dictionary<string, GameObject>();
         static readonly Dictionary<string, Type> gameTypes = new Dictionary<string, Type>();
         static readonly HashSet<string> reportedErrors = new HashSet<string>();
@@ -217,6 +218,10 @@ namespace UnityEngine
 
             time += FrameTime;
 
+            List<Action> answers = nextFrame.ToList();
+            nextFrame.Clear();
+            foreach (Action answer in answers) { answer(); }
+
             foreach (PendingInvoke inv in invokes.Where(i => i.dueTime <= time + 0.0001f).ToList())
             {
                 invokes.Remove(inv);
@@ -362,6 +367,12 @@ namespace UnityEngine
                 co.finished = true;
                 coroutines.Remove(co);
             }
+        }
+
+        /// <summary>Runs the action on the next frame, as an outside answer (e.g. the store's) arrives.</summary>
+        internal static void OnNextFrame(Action action)
+        {
+            nextFrame.Add(action);
         }
 
         internal static void AddInvoke(MonoBehaviour owner, string methodName, float delay)
