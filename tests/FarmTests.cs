@@ -34,6 +34,18 @@ namespace Tests
         }
 
         [Fact]
+        public void DecliningTheRetryGoesHomeAndLoadsTheFarmAgain()
+        {
+            using GameRun run = GameRun.ReturningPlayer();
+            run.Reply("games/allInfo", new { }, 500, "サーバーエラーです。");
+            string output = run.Play("wait 2", "tap ConfirmDialog.OnClickNoButton", "wait 1", "screen", "tap CommonDialog.OnClickOkButton", "wait 3");
+
+            Assert.Contains("messageText \"ホームに戻ります。\"", output);
+            Assert.Equal(2, output.Split("Scene: Game").Length - 1);
+            Assert.Equal(new[] { "games/allInfo", "games/allInfo" }, run.Paths());
+        }
+
+        [Fact]
         public void DuringTheTutorialTheMenuAndSubButtonsAreHidden()
         {
             using GameRun run = new GameRun().Prefs(new { USER_UserToken = "tok-1", USER_TutorialStatus = 40 });

@@ -87,8 +87,18 @@ namespace TMPro
 
 namespace UnityEngine.SceneManagement
 {
+    public struct Scene
+    {
+        public string name { get; internal set; }
+    }
+
     public static class SceneManager
     {
+        public static Scene GetActiveScene()
+        {
+            return new Scene { name = EngineLoop.CurrentScene };
+        }
+
         // Takes effect at the end of the frame, as in Unity.
         public static void LoadScene(string sceneName)
         {

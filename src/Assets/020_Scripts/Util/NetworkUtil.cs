@@ -21,7 +21,12 @@ public class NetworkUtil
 	{
 		OpenRetryDialog (errorString, parent, () => {
 			apiModel.Retry ();
-		}, null);
+		}, () => {
+			// リトライしない場合はホームに戻る
+			CommonUIUtil.OpenCommonDialog (StringDef.GetString (StringDef.TextId.ERROR_NETWORK_BACK_HOME), parent, () => {
+				Singleton<SceneManager>.I.LoadScene (UnityEngine.SceneManagement.SceneManager.GetActiveScene ().name);
+			});
+		});
 	}
 
 	public static void OpenRetryDialog(string message, Transform parent, Action onRetry, Action onCancel)
