@@ -3,6 +3,7 @@
 using System.Reflection;
 using GameServer;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -45,6 +46,7 @@ namespace Player
             EngineLoop.Seed(seed);
             EngineLoop.SceneBuilder = Scenes.Build;
             EngineLoop.Built = Scenes.Lay;
+            EngineLoop.PrefabClass = Scenes.PrefabClass;
 
             Scenes.BuildCommonObjects();
             EngineLoop.LoadSceneNow(Scenes.FirstScene());
@@ -126,6 +128,12 @@ namespace Player
                 Console.WriteLine("no public handler " + method + " on " + component.GetType().Name);
                 return;
             }
+            string refused = Untappable(component, method);
+            if (refused != null)
+            {
+                Console.WriteLine("tap refused: " + refused);
+                return;
+            }
             try
             {
                 handler.Invoke(component, null);
@@ -136,17 +144,36 @@ namespace Player
             }
         }
 
-        static void TypeText(string target, string text)
+        // The scripts name each handler after its button: OnClickXxxButton taps the field xxxButton,
+        // which, as in Unity's event system, takes no click while it is not interactable or not active.
+        static string Untappable(Component component, string method)
         {
-            string fieldName;
-            Component component = Find(target, out fieldName);
-            if (component == null) { return; }
+            if (!method.StartsWith("OnClick", StringComparison.Ordinal) || !method.EndsWith("Button", StringComparison.Ordinal)) { return null; }
+            // The debug menu (J28) is the developers': GameUI.cs:110 always hides its button, and they tap its handler as it is.
+            if (component is GameUI && method == "OnClickDebugButton") { return null; }
+            string fieldName = char.ToLowerInvariant(method["OnClick".Length]) + method.Substring("OnClick".Length + 1);
+            object button = FieldValue(component, fieldName);
+            GameObject obj = button is Component c ? c.gameObject : button as GameObject;
+            if (obj != null && !obj.activeInHierarchy) { return fieldName + " is hidden"; }
+            return button is Button b && !b.interactable ? fieldName + " is disabled" : null;
+        }
+
+        static object FieldValue(Component component, string fieldName)
+        {
             FieldInfo field = null;
             for (System.Type t = component.GetType(); t != null && field == null; t = t.BaseType)
             {
                 field = t.GetField(fieldName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
             }
-            object input = field?.GetValue(component);
+            return field?.GetValue(component);
+        }
+
+        static void TypeText(string target, string text)
+        {
+            string fieldName;
+            Component component = Find(target, out fieldName);
+            if (component == null) { return; }
+            object input = FieldValue(component, fieldName);
             PropertyInfo textProperty = input?.GetType().GetProperty("text");
             if (textProperty == null)
             {

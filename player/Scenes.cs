@@ -1,5 +1,6 @@
 // The scene files' part: the persistent CommonObjects and the objects of each scene, with what
-// the scenes hold beyond the scripts (the start button's label, what starts hidden).
+// the scenes hold beyond the scripts (the start button's label, what starts hidden, what holds what,
+// the class a prefab carries).
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -27,7 +28,22 @@ namespace Player
             { "forward1Button", "forwardButtonsGroupObj" }, { "forward2Button", "forwardButtonsGroupObj" }, { "forward3Button", "forwardButtonsGroupObj" },
             { "pointPriceText", "buyPointButton" }, { "purchasePriceText", "buyPurchaseButton" },
             { "releaseTicketPriceText", "releaseTicketButton" }, { "releasePurchasePriceText", "releasePurchaseButton" },
+            { "emotionBalloonIconImage", "emotionBalloonImage" }, { "nameText", "nameBgImage" },
+            { "effect1Image", "effectImageGroupObj" }, { "effect2Image", "effectImageGroupObj" }, { "effect3Image", "effectImageGroupObj" }, { "effect4Image", "effectImageGroupObj" },
         };
+
+        // Prefabs whose root carries a class named otherwise: a giant mantis and a hornet (InsectEventEnemyTypeExtend).
+        static readonly Dictionary<string, Type> PrefabClasses = new Dictionary<string, Type>
+        {
+            { "InsectImageOokamakiri", typeof(InsectImageKamakiri) }, { "InsectImageSuzumebachi", typeof(InsectImageBee) },
+        };
+
+        /// <summary>Set as EngineLoop.PrefabClass.</summary>
+        public static Type PrefabClass(string prefabName)
+        {
+            Type type;
+            return PrefabClasses.TryGetValue(prefabName, out type) ? type : null;
+        }
 
         static string Holder(GameObject obj)
         {

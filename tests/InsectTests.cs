@@ -93,6 +93,7 @@ namespace Tests
             Assert.Contains("messageText \"カブトムシ\\nからプレゼント！\"", screens[2]);
             Assert.Contains("rewardNameText \"コイン x50\"", screens[3]);
             Assert.DoesNotContain("InsectReceivePresentDialog", screens[4]);
+            Assert.DoesNotContain("balloon_present", screens[4]);
             Assert.Contains("coinText \"550\"", screens[4]);
         }
 

@@ -44,6 +44,7 @@ namespace Tests
         public void DictionaryShowsTheInsectsTheirDetailAndReplaysAStory()
         {
             using GameRun run = GameRun.ReturningPlayer();
+            run.Edit("dictionaries/getList", content => content["dictionaryInsects"][0]["maxGrowth"] = 4);
             string output = run.Play("wait 2", "tap GameUI.OnClickDictionaryButton", "wait 1", "screen", "tap DictionaryListItem#0.OnClickBgButton", "wait 1",
                 "tap DictionaryListItemDialog.OnClickLinkButton", "tap DictionaryListItemDialog.OnClickStoryButton", "wait 1", "screen",
                 "tap DictionaryInsectStoryListItem#0.OnClickPlayButton", "wait 2", "screen");
@@ -54,7 +55,7 @@ namespace Tests
             Assert.Contains("insectNameText \"？？？\"", screens[1]);
             Assert.Contains("insectTypeText \"コウチュウ\"", screens[2]);
             Assert.Contains("breedCountText \"1\"", screens[2]);
-            Assert.Contains("descriptionText \"成虫まで育てると虫の説明を見ることができるよ！\"", screens[2]);
+            Assert.Contains("descriptionText \"角が立派な甲虫の王様。夜に樹液に集まる。\"", screens[2]);
             Assert.Contains("OpenURL: https://zukan.example/insects/1", output);
             Assert.Contains("titleText \"土の中のくらし\"", screens[2]);
             Assert.Equal("{\"insectStoryId\":71}", run.Requests.Single(r => r.Path.EndsWith("insects/playStory")).Body);

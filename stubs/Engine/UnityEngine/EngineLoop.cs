@@ -45,6 +45,9 @@ namespace UnityEngine
         /// <summary>Called with each scene object or prefab copy once it is wired, before its Awake; set by the host.</summary>
         public static Action<GameObject> Built;
 
+        /// <summary>The class a prefab's root carries when the prefab is named otherwise; set by the host.</summary>
+        public static Func<string, Type> PrefabClass;
+
         public static string CurrentScene { get; private set; }
 
         internal static IEnumerable<GameObject> Roots { get { return roots.ToList(); } }
@@ -406,11 +409,11 @@ namespace UnityEngine
             return type;
         }
 
-        /// <summary>A fresh copy of the prefab: its root carries the class named like the path's last part.</summary>
+        /// <summary>A fresh copy of the prefab: its root carries the class named like the path's last part, or the one PrefabClass names.</summary>
         internal static GameObject LoadPrefab(string path)
         {
             string name = path.Substring(path.LastIndexOf('/') + 1);
-            Type type = GameType(name);
+            Type type = PrefabClass?.Invoke(name) ?? GameType(name);
             return CreateSceneObject(name, null, type != null && typeof(Component).IsAssignableFrom(type) ? new[] { type } : new Type[0]);
         }
 

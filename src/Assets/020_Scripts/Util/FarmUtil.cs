@@ -39,11 +39,11 @@ public class FarmUtil
 		return Random.Range (0.6f, 1.2f);
 	}
 
-	// 画面内のランダムな位置(初期表示)
+	// 画面内のランダムな位置(初期表示、CloudImageで消えない範囲)
 	public static Vector2 GetRandomCloudPos(float fieldHeight)
 	{
 		float screenWidth = Singleton<GlobalGameData>.I.screenSize.x;
-		return new Vector2 (Random.Range (-screenWidth / 2f, screenWidth / 2f), Random.Range (0f, fieldHeight / 2f));
+		return new Vector2 (Random.Range (-screenWidth / 2f, screenWidth / 4f), Random.Range (0f, fieldHeight / 2f));
 	}
 
 	// 画面の左外の位置(ここから右に流れる)
