@@ -83,7 +83,7 @@ namespace Player
                     default: Console.WriteLine("unknown command: " + parts[0]); break;
                 }
             }
-            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
+            catch (Exception e) when (e is IndexOutOfRangeException || e is ArgumentOutOfRangeException || e is FormatException)
             {
                 Console.WriteLine("usage: tap Class[#n].Method | type Class[#n].field text | wait seconds | screen | pause seconds");
             }

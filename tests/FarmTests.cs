@@ -12,8 +12,9 @@ namespace Tests
         public void FarmShowsThePlayerTheInsectTheFeedAndTheField()
         {
             using GameRun run = GameRun.ReturningPlayer();
-            string output = run.Play("wait 2", "screen");
+            string output = run.Play("wait 2", "tap GameUI", "screen");
 
+            Assert.Contains("> tap GameUI\nusage: tap", output);
             Assert.Equal(new[] { "games/allInfo" }, run.Paths());
             Assert.Equal("tok-1", run.Requests[0].Token);
             Assert.Contains("userNameText \"ムシ太郎\"", output);
@@ -64,7 +65,7 @@ namespace Tests
             using GameRun run = new GameRun().Prefs(new { USER_UserToken = "tok-1", USER_TutorialStatus = 999, USER_NoticeVersion = -1, USER_ReviewRequest = 1 });
             string output = run.Play("wait 2", "screen", "tap WebViewDialog.OnClickCloseButton", "wait 1", "screen");
 
-            Assert.Contains("WebView shown: https://app-server.example/web/mushiikusei/notices/index?&apv=4&osType=ANDROID", output);
+            Assert.Contains("WebView shown: https://app-server.example/web/mushiikusei/notices/index?apv=4&osType=ANDROID", output);
             string[] screens = output.Split("> screen");
             Assert.DoesNotContain("userHeaderInfo", screens[1]);
             Assert.Contains("WebViewDialog", screens[1]);

@@ -141,7 +141,7 @@ namespace Tests
             Assert.Contains("versionText \"Version: 1.1.0\"", output);
             foreach (string page in new[] { "notices/index", "options/terms", "options/tokusyo", "options/privacy", "helps/index", "notices/recommend" })
             {
-                Assert.Contains("WebView: " + WebHost + page + "?&apv=4&osType=ANDROID", output);
+                Assert.Contains("WebView: " + WebHost + page + "?apv=4&osType=ANDROID", output);
             }
             Assert.Contains("OpenURL: https://blog.mushiikusei.example/", output);
             Assert.Contains("Share: 虫を育てて観察しよう！「むしいくせい」 https://mushiikusei.example/", output);

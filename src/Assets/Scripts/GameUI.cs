@@ -436,7 +436,7 @@ public class GameUI : MonoBehaviour
 		// 閉じるボタンコールバック
 		dialog.onClickClose = () =>
 		{
-			insectLarvaListDialog = null;
+			farmBgListDialog = null;
 		};
 
 		return dialog;
@@ -798,7 +798,7 @@ public class GameUI : MonoBehaviour
 				TutorialLogic.UpdateTutorialStatus(TutorialLogic.TUTORIAL_STATUS.FIRST_INSECT_RELEASED);
 
 				// 解放ダイアログが表示されるまでの間に幼虫リストを閉じてしまった時用
-				if (Singleton<GameDataManager>.I.targetInsectGrowthModel == null || Singleton<GameDataManager>.I.targetInsectGrowthModel.id == 0)
+				if (insectLarvaListDialog != null && (Singleton<GameDataManager>.I.targetInsectGrowthModel == null || Singleton<GameDataManager>.I.targetInsectGrowthModel.id == 0))
 				{
 					List<InsectGrowthModel> insectGrowthModels = insectLarvaListDialog.GetInsectGrowthModels();
 					foreach (InsectGrowthModel insectGrowthModel in insectGrowthModels)
@@ -811,7 +811,10 @@ public class GameUI : MonoBehaviour
 					}
 				}
 
-				insectLarvaListDialog.ReleaseInsectLarvaListItem(Singleton<GameDataManager>.I.targetInsectGrowthModel);
+				if (insectLarvaListDialog != null)
+				{
+					insectLarvaListDialog.ReleaseInsectLarvaListItem(Singleton<GameDataManager>.I.targetInsectGrowthModel);
+				}
 
 				// ダイアログ生成
 				insectReleaseDialog = CreateInsectReleaseDialog(Singleton<GameDataManager>.I.targetInsectGrowthModel);

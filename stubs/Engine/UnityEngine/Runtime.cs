@@ -34,6 +34,8 @@ namespace UnityEngine
         public static int width { get { return 640; } }
         public static int height { get { return 1136; } }
         public static float dpi { get { return 326f; } }
+        // The stand-in's screen has no cutout: the safe area is the whole screen.
+        public static Rect safeArea { get { return new Rect(0, 0, width, height); } }
     }
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }

@@ -12,7 +12,7 @@ public class ListUtil
 		for (int i = 0; i < list.Count; ++i)
 		{
 			T temp = list[i];
-			int randomIndex = UnityEngine.Random.Range(0, list.Count);
+			int randomIndex = UnityEngine.Random.Range(i, list.Count);
 			list[i] = list[randomIndex];
 			list[randomIndex] = temp;
 		}

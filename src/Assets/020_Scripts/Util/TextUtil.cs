@@ -17,7 +17,7 @@ public class TextUtil
 	private static readonly char[] HYP_LATIN = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789<>=/().,".ToCharArray();
 
 	// リッチテキスト除外用正規表現
-	private static readonly string RITCH_TEXT_REPLACE = "(\\<color=.*\\>|</color>|\\<size=.n\\>|</size>|<b>|</b>|<i>|</i>)";
+	private static readonly string RITCH_TEXT_REPLACE = "(\\<color=[^>]*\\>|</color>|\\<size=\\d+\\>|</size>|<b>|</b>|<i>|</i>)";
 
 	public enum RICH_TEXT_TYPE
 	{

@@ -364,7 +364,7 @@ public class InsectEventResultDialog : Dialog {
     }
 
     AppSettingsModel appSettings = Singleton<GlobalGameData>.I.appSettings;
-    if (appSettings.adRateInfo.insectEventSuccess <= UnityEngine.Random.Range(1,100)) {
+    if (appSettings.adRateInfo.insectEventSuccess <= UnityEngine.Random.Range(0,100)) {
       return false;
     }
     

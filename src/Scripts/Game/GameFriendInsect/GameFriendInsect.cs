@@ -40,12 +40,12 @@ public class GameFriendInsect : MonoBehaviour
 
 	public void Update ()
 	{
-		UpdateBalloon ();
-
 		if (isAnimating == false) {
 			// アニメーション中ではないときは処理を終了
 			return;
 		}
+
+		UpdateBalloon ();
 
 		// 移動時間を進める
 		time += Time.deltaTime;

@@ -56,12 +56,12 @@ public class GameInsect : MonoBehaviour
 
 	public void Update ()
 	{
-		UpdateBalloon ();
-
 		if (isAnimating == false) {
 			// アニメーション中ではないときは処理を終了
 			return;
 		}
+
+		UpdateBalloon ();
 
 		// 移動時間を進める
 		time += Time.deltaTime;

@@ -140,7 +140,7 @@ public class InsectLevelUpDialog : Dialog
     private void StartLevelUpBackAnimation()
     {
         insectImageGroupObj.transform.localScale = new Vector2(newScale, newScale);
-        iTween.ScaleTo(insectImageGroupObj.gameObject, iTween.Hash("x", 1f, "y", 1f, "time", 0.2f, "easetype", iTween.EaseType.linear, "oncomplete", "OnCompleteLevelUpBackAnimation", "oncompletetarget", base.gameObject));
+        iTween.ScaleTo(insectImageGroupObj.gameObject, iTween.Hash("x", orgScale, "y", orgScale, "time", 0.2f, "easetype", iTween.EaseType.linear, "oncomplete", "OnCompleteLevelUpBackAnimation", "oncompletetarget", base.gameObject));
     }
 
     private void OnCompleteLevelUpBackAnimation()
@@ -248,7 +248,7 @@ public class InsectLevelUpDialog : Dialog
             return false;
         }
 
-        if (Singleton<GlobalGameData>.I.appSettings.adRateInfo.insectLevelUp <= UnityEngine.Random.Range(1, 100))
+        if (Singleton<GlobalGameData>.I.appSettings.adRateInfo.insectLevelUp <= UnityEngine.Random.Range(0, 100))
         {
             return false;
         }

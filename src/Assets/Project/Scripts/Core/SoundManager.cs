@@ -54,6 +54,7 @@ public class SoundManager : Singleton<SoundManager>
             {
                 m_AudioSourceBGM.Play();
             }
+            this.m_AudioSourceBGM.volume = 1f; // 音量を戻す
             return;
         }
         this.lastBgmIndex = index;

@@ -25,10 +25,10 @@ public class SetCanvasBounds : MonoBehaviour
 	Rect GetSafeArea()
 	{
 		// スクリーン幅のセーフエリアの(x,y)→(x+width,y+height)の範囲を得る
-		float areaX = 0;
-		float areaY = 0;
-		float areaW = Screen.width;
-		float areaH = Screen.height;
+		float areaX = Screen.safeArea.x;
+		float areaY = Screen.safeArea.y;
+		float areaW = Screen.safeArea.width;
+		float areaH = Screen.safeArea.height;
 									// 返り値にして使う
 		return new Rect(areaX, areaY, areaW, areaH);
 	}

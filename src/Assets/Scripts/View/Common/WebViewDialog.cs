@@ -33,7 +33,7 @@ public class WebViewDialog : Dialog {
 		baseParamList.Add ("apv", "4");
 		baseParamList.Add("osType", OsType.GetType().ToString());
 			
-		string extraParam = "?";
+		string extraParam = "";
 		foreach (KeyValuePair<string, string> paramDic in baseParamList) {
 			if (string.IsNullOrEmpty (extraParam) == false) {
 				extraParam += "&";
@@ -51,7 +51,7 @@ public class WebViewDialog : Dialog {
 			extraParam += paramDic.Key + "=" + paramDic.Value;
 		}
 
-		webView.LoadURL (url + extraParam);
+		webView.LoadURL (url + "?" + extraParam);
 
 		int screenLongSideMargin = (int)(Screen.width * 0.15f);
 		int screenTopMargin = (int)(Screen.height * 0.18f);

@@ -288,7 +288,7 @@ public class InsectEvolveDialog : Dialog {
         }
 
         // 確率
-        if (Singleton<GlobalGameData>.I.appSettings.adRateInfo.insectEvolve <= UnityEngine.Random.Range(1, 100)) {
+        if (Singleton<GlobalGameData>.I.appSettings.adRateInfo.insectEvolve <= UnityEngine.Random.Range(0, 100)) {
             return false;
         }
         return true;
