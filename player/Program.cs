@@ -149,7 +149,7 @@ namespace Player
         static string Untappable(Component component, string method)
         {
             if (!method.StartsWith("OnClick", StringComparison.Ordinal) || !method.EndsWith("Button", StringComparison.Ordinal)) { return null; }
-            // The debug menu (J28) is the developers': GameUI.cs:110 always hides its button, and they tap its handler as it is.
+            // The debug menu is the developers': GameUI.cs:110 always hides its button, and they tap its handler as it is.
             if (component is GameUI && method == "OnClickDebugButton") { return null; }
             string fieldName = char.ToLowerInvariant(method["OnClick".Length]) + method.Substring("OnClick".Length + 1);
             object button = FieldValue(component, fieldName);

@@ -3,8 +3,8 @@ using Xunit;
 
 namespace Tests
 {
-    // The "Game" scene's home: J3 (open the farm), J4 (the forced notice), J21 (review request),
-    // J29 (resume), and an empty farm.
+    // The "Game" scene's home: opening the farm, the forced notice, the review request,
+    // resuming, and an empty farm.
     public class FarmTests
     {
 

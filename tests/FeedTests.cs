@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J6 (set a feed), J7 (buy with coins), J8 (buy by purchase), J9 (finish a remaining purchase), and the feed tutorial.
+    // Setting a feed, buying with coins or by purchase, finishing a remaining purchase, and the feed tutorial.
     public class FeedTests
     {
 

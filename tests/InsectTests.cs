@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The insect on the farm: J10 level up, J11 evolve, J12 present, J13 story, J15 events, J26 ads after them.
+    // The insect on the farm: level up, evolve, present, story, events, and the ads after them.
     public class InsectTests
     {
         static readonly long Now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The intro scene: J1 (start as a new guest), J2 (log in with an account code), and a failed request.
+    // The intro scene: starting as a new guest, logging in with an account code, and a failed request.
     public class IntroTests
     {
         static readonly string[] TenStoryPages = Enumerable.Repeat("tap StoryBaloonDialog.OnClickNext", 10).ToArray();

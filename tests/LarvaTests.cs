@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J5: choose a larva, release it with a ticket or a purchase, start breeding; the first tutorial steps.
+    // Choosing a larva, releasing it with a ticket or a purchase, starting to breed; the first tutorial steps.
     public class LarvaTests
     {
         static GameRun EmptyFarm(int tutorialStep = 999)

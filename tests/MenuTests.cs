@@ -3,7 +3,8 @@ using Xunit;
 
 namespace Tests
 {
-    // Around the farm and the menus: J14, J16-J20, J22-J25, J27, J28.
+    // Around the farm and the menus: friend, treasure, dictionary, feature tutorials, background,
+    // presents, menu pages, account code, name registration and the debug menu.
     public class MenuTests
     {
 
